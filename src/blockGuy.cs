@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class blockGuy : MonoBehaviour
+{
+    Animator Anim;
+
+	void Start () {
+
+        Anim = GetComponent<Animator>();
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class myInfo : MonoBehaviour {
+
+    public int blockType;
+	
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class snapGhost : MonoBehaviour {
+	void Start () {
+
+	}
+
+	void Update () {
+
+	}
+}
