@@ -462,36 +462,36 @@ public class playerCtrl : MonoBehaviour
     {
         SelectedImage.sprite = woodIcon;
         SelectedFab = woodFab;
-        ToolSwitch();
         removeMode = false;
         launcherMode = false;
         rocketMode = false;
         isRagdoll = false;
         isABlock = true;
+        ToolSwitch();
         HideGhosts();
     }
     public void SetCement()
     {
         SelectedImage.sprite = cementIcon;
         SelectedFab = cementFab;
-        ToolSwitch();
         removeMode = false;
         launcherMode = false;
         rocketMode = false;
         isRagdoll = false;
         isABlock = true;
+        ToolSwitch();
         HideGhosts();
     }
     public void SetBrick()
     {
         SelectedImage.sprite = brickIcon;
         SelectedFab = brickFab;
-        ToolSwitch();
         removeMode = false;
         launcherMode = false;
         rocketMode = false;
         isRagdoll = false;
         isABlock = true;
+        ToolSwitch();
         HideGhosts();
     }
     public void SetGuy()

@@ -70,8 +70,9 @@ public class JobTests
         Assert.False(P.ToolSelector.activeSelf);
         Assert.True(P.launcherMesh.activeSelf);
         Assert.Same(P.launcherIcon, P.SelectedImage.sprite);
-        Play(Start + "click ToolSwitch; click SetLauncher; click ToolSwitch");
-        Assert.False(P.launcherMesh.activeSelf || !P.ToolSelector.activeSelf);
+        Play(Start + "click ToolSwitch; click SetLauncher; click ToolSwitch; click SetWood");
+        Assert.False(P.launcherMesh.activeSelf || P.ToolSelector.activeSelf);
+        Assert.Same(P.woodIcon, P.SelectedImage.sprite);
     }
 
     [Fact]
