@@ -8,7 +8,7 @@ namespace UnityEngine
     public static class Engine
     {
         public const float step = 0.02f;
-        public static double time;
+        internal static double time;
         public static System.Action<int> buildScene;
         public static List<GameObject> roots = new List<GameObject>();
         internal static List<Object> destroying = new List<Object>();
@@ -74,7 +74,7 @@ namespace UnityEngine
         }
 
         // the components of live, active objects in the scene
-        public static List<T> Live<T>()
+        internal static List<T> Live<T>()
         {
             List<T> found = new List<T>();
             foreach (GameObject root in roots.ToArray())

@@ -114,16 +114,16 @@ namespace UnityEngine
                 {
                     body.transform.position = target;
                 }
-                foreach (Collider other in hits.Except(body.contacts))
+                else
                 {
-                    Rigidbody otherBody = other.attachedRigidbody;
-                    Collision collision = new Collision();
-                    collision.relativeVelocity = body.velocity - (otherBody == null ? Vector3.zero : otherBody.velocity);
-                    Engine.Send(body.gameObject, collision);
-                    Engine.Send(other.gameObject, collision);
-                }
-                if (hits.Count > 0)
-                {
+                    foreach (Collider other in hits.Except(body.contacts))
+                    {
+                        Rigidbody otherBody = other.attachedRigidbody;
+                        Collision collision = new Collision();
+                        collision.relativeVelocity = body.velocity - (otherBody == null ? Vector3.zero : otherBody.velocity);
+                        Engine.Send(body.gameObject, collision);
+                        Engine.Send(other.gameObject, collision);
+                    }
                     body.velocity = Vector3.zero;
                 }
                 body.contacts = Overlapping(own, body.transform.position, -0.001f);
