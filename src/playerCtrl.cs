@@ -386,7 +386,7 @@ public class playerCtrl : MonoBehaviour
 
     public void FixShot()
     {
-        if (launcherMode)
+        if (!Shell.isKinematic)
         {
             Shell.isKinematic = true;
             Shell.transform.parent = launcherTip;
@@ -394,7 +394,7 @@ public class playerCtrl : MonoBehaviour
             Shell.transform.localPosition = new Vector3(0f, 0f, -2f);
             canShoot = true;
         }
-        if (rocketMode)
+        if (!RRB.isKinematic)
         {
             RCB.Flying = false;
             RRB.velocity = Vector3.zero;

@@ -138,6 +138,8 @@ public class JobTests
         Assert.Contains("Booooom", Play(Launcher + "wait 3"));
         Assert.True(P.Shell.isKinematic);
         Near(0f, 0f, -2f, P.Shell.transform.localPosition);
+        Play(Launcher + "click ToolSwitch; click SetRocket; wait 5");
+        Assert.True(P.Shell.isKinematic);
     }
 
     [Fact]
@@ -145,6 +147,9 @@ public class JobTests
     {
         Assert.Contains("Booooom", Play(Rocket + "tap 900 150; wait 5"));
         Assert.Same(Camera.main.transform, P.myRocket.transform.parent);
+        string twice = Play(Rocket + "key E; click ToolSwitch; click SetWood; wait 20; click ToolSwitch; click SetRocket; key E; wait 5");
+        Assert.Equal(3, twice.Split("Booooom").Length);
+        Assert.False(P.myRocket.GetComponent<collisionBoom>().Flying);
         Assert.DoesNotContain("Booooom", Play(Rocket + "hold 100 140 460; tap 900 150; wait 85"));
         Assert.Contains("Booooom", Play(Rocket + "hold 100 140 460; tap 900 150; wait 92"));
     }
