@@ -327,14 +327,14 @@ public class playerCtrl : MonoBehaviour
 
     void PlaceSelected()
     {
-        if (isABlock)
+        if (isABlock && GBA)
         {
             AudioSource.PlayClipAtPoint(clickSound, transform.position);
             GameObject NB = Instantiate(SelectedFab, ghostBlock.position, Quaternion.identity);
             NB.transform.parent = BlockHolder;
             HideGhosts();
         }
-        if (isRagdoll)
+        if (isRagdoll && GGA)
         {
             AudioSource.PlayClipAtPoint(clickSound, transform.position);
             GameObject G = Instantiate(SelectedFab, ghostGuy.position, ghostGuy.rotation);

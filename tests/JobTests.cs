@@ -103,6 +103,9 @@ public class JobTests
         Assert.Contains("[sound] clickSound", Play(Materials));
         Assert.Equal(new[] { 1, 2, 3 }, Types());
         Near(0f, 2f, 0f, P.BlockHolder.GetChild(2).position);
+        Play(Start + "hold 100 140 460; click ToolSwitch; click SetGuy; key E; click ToolSwitch; click SetWood; key E");
+        Assert.Empty(Types());
+        Assert.DoesNotContain(Engine.roots, o => o.name == "Guy(Clone)");
     }
 
     [Fact]
