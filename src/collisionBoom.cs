@@ -72,7 +72,6 @@ public class collisionBoom : MonoBehaviour
             if (Flying)
             {
                 CancelInvoke("Boom");
-                Flying = false;
                 AudioSource.PlayClipAtPoint(Booooom, transform.position);
                 Collider[] Cols = Physics.OverlapSphere(transform.position, 12f);
                 PS.Emit(1);
