@@ -280,7 +280,7 @@ public class playerCtrl : MonoBehaviour
                     {
                         GGA = true;
                     }
-                    ghostGuy.position = new Vector3(RH.point.x, RH.point.y, RH.point.z);
+                    ghostGuy.position = RH.point;
                     ghostGuy.LookAt(new Vector3(transform.position.x, ghostGuy.position.y, transform.position.z));
 
                 }
@@ -337,7 +337,7 @@ public class playerCtrl : MonoBehaviour
         if (isRagdoll && GGA)
         {
             AudioSource.PlayClipAtPoint(clickSound, transform.position);
-            GameObject G = Instantiate(SelectedFab, ghostGuy.position, ghostGuy.rotation);
+            Instantiate(SelectedFab, ghostGuy.position, ghostGuy.rotation);
             HideGhosts();
         }
         if (removeMode)
