@@ -100,7 +100,7 @@ public class playerCtrl : MonoBehaviour
         SelectedFab = woodFab;
         FPC = GetComponent<FirstPersonController>();
         grassOn = PlayerPrefs.GetInt("Grass", 1);
-        joyStart = Joy.transform.position;
+        joyStart = Joy.position;
         isABlock = true;
         ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.Default);
 
@@ -162,7 +162,7 @@ public class playerCtrl : MonoBehaviour
             {
                 if (T.phase == TouchPhase.Ended)
                 {
-                    Joy.transform.position = joyStart;
+                    Joy.position = joyStart;
                     joyFinger = -1;
                     return;
                 }
@@ -175,7 +175,7 @@ public class playerCtrl : MonoBehaviour
                         Dir.Normalize();
                         H = Dir.x;
                         V = Dir.y;
-                        Joy.transform.position = joyStart + Dir * 25f;
+                        Joy.position = joyStart + Dir * 25f;
                         FPC.horizontal = H;
                         FPC.vertical = V;
                     }
@@ -243,7 +243,7 @@ public class playerCtrl : MonoBehaviour
                         if (C1.Length > 0)
                         {
                             ghostBlock.parent = C1[0].transform;
-                            ghostBlock.transform.localPosition = new Vector3(1, 0, 0);
+                            ghostBlock.localPosition = new Vector3(1, 0, 0);
                         }
                         else
                         {
@@ -251,7 +251,7 @@ public class playerCtrl : MonoBehaviour
                             if (C2.Length > 0)
                             {
                                 ghostBlock.parent = C2[0].transform;
-                                ghostBlock.transform.localPosition = new Vector3(-1, 0, 0);
+                                ghostBlock.localPosition = new Vector3(-1, 0, 0);
                             }
                             else
                             {
@@ -259,7 +259,7 @@ public class playerCtrl : MonoBehaviour
                                 if (C3.Length > 0)
                                 {
                                     ghostBlock.parent = C3[0].transform;
-                                    ghostBlock.transform.localPosition = new Vector3(0, 0, 1);
+                                    ghostBlock.localPosition = new Vector3(0, 0, 1);
                                 }
                                 else
                                 {
@@ -267,7 +267,7 @@ public class playerCtrl : MonoBehaviour
                                     if (C4.Length > 0)
                                     {
                                         ghostBlock.parent = C4[0].transform;
-                                        ghostBlock.transform.localPosition = new Vector3(0, 0, -1);
+                                        ghostBlock.localPosition = new Vector3(0, 0, -1);
                                     }
                                 }
                             }
